@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Survive until time runs out. The "dici" trigger kills anything tagged Player.
+/// </summary>
+public class Level_23 : LevelBase
+{
+    public override bool CheckFailed()
+    {
+        //若角色不存在，或角色位于屏幕下，则判断为失败
+        if (GetObject("human") == null || GetObject("human").transform.position.y < -7)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public override bool CheckWin()
+    {
+        return isTimeOver;
+    }
+
+    public override void ObjectTriggerEvent(GameObject selfObject, GameObject targetObject)
+    {
+        base.ObjectTriggerEvent(selfObject, targetObject);
+        switch (selfObject.name)
+        {
+            case "dici":
+                // Here the trigger object reports and the Player is the target.
+                if (targetObject.tag == "Player")
+                {
+                    targetObject.GetComponent<EventObjectBase>().Dead();
+                }
+                break;
+        }
+    }
+}
