@@ -47,6 +47,14 @@ public class HostRun
     }
 
     /// <summary>
+    /// The output of each show command, from 1, each beginning at the Canvas.
+    /// </summary>
+    public string[] Shows
+    {
+        get { return Output.Split("Canvas(Clone)"); }
+    }
+
+    /// <summary>
     /// The output after the last line that holds the marker.
     /// </summary>
     public string After(string marker)
