@@ -379,7 +379,7 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get { return new Vector3(0, 0, localAngle); }
+            get { return new Vector3(0, 0, ((localAngle % 360) + 360) % 360); }
         }
 
         public Transform parent
