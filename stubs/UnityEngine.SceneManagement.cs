@@ -20,7 +20,7 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Reports progress 0.9 on the next frame, then swaps at the end of it and is done.
+        /// Reports progress 0.9 on the next frame, then swaps at the end of the one after and is done.
         /// </summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -28,7 +28,7 @@ namespace UnityEngine.SceneManagement
             PlayerLoop.Later(() =>
             {
                 operation.progress = 0.9f;
-                PlayerLoop.LoadScene(sceneName, operation);
+                PlayerLoop.Later(() => PlayerLoop.LoadScene(sceneName, operation));
             });
             return operation;
         }

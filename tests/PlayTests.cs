@@ -34,7 +34,7 @@ public class PlayTests
     {
         HostRun run = new HostRun("{\"energyValue\":20,\"newPassLevelID\":1,\"nowSelColorID\":0,\"unlockColorID\":[0]}")
             .Run("wait 1", "click btn_Start", "wait 1", LineBelowHuman, "collide human Line", "wait 0.5", "show",
-                "wait 1.6", "show", "click btn_Restart", "wait 0.1", "click btn_Home", "wait 1", "show");
+                "wait 1.6", "show", "send deadAnimObj(Clone) DestoryObj", "show", "click btn_Restart", "wait 0.1", "click btn_Home", "wait 1", "show");
         Assert.Equal("", run.Errors);
         Assert.Contains("activity: BtnClick(GameFaild)", run.Output);
         string[] shows = run.Shows;
@@ -42,8 +42,10 @@ public class PlayTests
         Assert.Contains("Cross pos=0,3\n", shows[1]);
         Assert.Contains("deadAnimObj(Clone) pos=-1,-1\n  Cross\n", shows[1]);
         Assert.Contains("human tag=Player pos=-1,-1 body=Static", shows[2]);
+        Assert.Contains("deadAnimObj", shows[2]);
+        Assert.DoesNotContain("deadAnimObj", shows[3]);
         Assert.Equal(4, run.Output.Split("加载关卡ID：2").Length);
-        string home = shows[3];
+        string home = shows[4];
         Assert.Contains("BeginPanel(Clone) alpha=1", home);
         Assert.DoesNotContain("GamePanel", home);
         Assert.DoesNotContain("Level_2", home);
