@@ -78,4 +78,15 @@ public class PlayTests
         Assert.Contains("txt_Energy text=\"20/20\"\n      btn_Home", shows[4]);
         Assert.Contains("\"energyValue\":20", run.UserData);
     }
+
+    [Fact]
+    public void AllPassedReplaysTheLastLevelWhichLeadsToTheFirstAndProgressStays()
+    {
+        HostRun run = new HostRun("{\"energyValue\":20,\"newPassLevelID\":27,\"nowSelColorID\":0,\"unlockColorID\":[0]}")
+            .Run("wait 1", "click btn_Start", "wait 1", LineBelowHuman, "trigger qizhi human", "wait 1.3", "click btn_NextLevel", "wait 0.5");
+        Assert.Equal("", run.Errors);
+        Assert.Contains("加载关卡ID：27\n加载关卡成功：Level_27\n过关\n", run.Output);
+        Assert.Contains("加载关卡ID：1\n", run.Output);
+        Assert.Contains("\"energyValue\":15,\"newPassLevelID\":27", run.UserData);
+    }
 }
