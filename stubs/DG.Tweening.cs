@@ -8,7 +8,6 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        OutQuad,
         OutSine,
         OutBack
     }
@@ -21,7 +20,7 @@ namespace DG.Tweening
         private readonly Vector3 endValue;
         private readonly float duration;
         private float elapsed;
-        private Ease ease = Ease.OutQuad;
+        private Ease ease;
 
         internal Tweener(Transform target, Vector3 endValue, float duration)
         {
@@ -40,16 +39,8 @@ namespace DG.Tweening
 
         private float Evaluate(float t)
         {
-            switch (ease)
-            {
-                case Ease.OutSine:
-                    return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.OutBack:
-                    const float s = 1.70158f;
-                    return 1 + (s + 1) * (t - 1) * (t - 1) * (t - 1) + s * (t - 1) * (t - 1);
-                default:
-                    return t * (2 - t);
-            }
+            const float s = 1.70158f;
+            return ease == Ease.OutBack ? 1 + (s + 1) * (t - 1) * (t - 1) * (t - 1) + s * (t - 1) * (t - 1) : (float)Math.Sin(t * Math.PI / 2);
         }
 
         internal static void UpdateAll(float deltaTime)
