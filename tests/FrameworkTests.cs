@@ -167,6 +167,17 @@ public class FrameworkTests
     }
 
     [Fact]
+    public void AdManderHandsPlatformChangesToItsSubscribers()
+    {
+        List<string> platforms = new List<string>();
+        AdMander.platformChangeAction += platforms.Add;
+        GameObject adMander = new GameObject("AdMander");
+        adMander.AddComponent<AdMander>();
+        adMander.SendMessage("PlatformChangeCallBack", "huawei");
+        Assert.Equal(new[] { "huawei" }, platforms);
+    }
+
+    [Fact]
     public void InputMgrSendsWasdOnceChecking()
     {
         List<object> downs = new List<object>();
