@@ -1,5 +1,5 @@
 // Stand-in for Unity's Resources, its asset types and LayerMask. Assets are read from Resources/
-// beside the program: .prefab in the plain prefab format of the design notes, .json, .png, .mat.
+// beside the program: .prefab in the prefab format of the README, .json, .png, .mat.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
