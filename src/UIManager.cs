@@ -102,6 +102,14 @@ public class UIManager : BaseManager<UIManager>
         //如果现在不存在则 需要创建面板 ，并添加到 显示面板集合之中
         BaseManager<ResMgr>.Instence.LoadAsync<GameObject>("UI/Panel/" + panelName, (obj) =>
         {
+            // A second call made while the first load ran: the copy goes, and the cached panel is
+            // shown again as for any later call.
+            if (panelDic.ContainsKey(panelName))
+            {
+                GameObject.Destroy(obj);
+                ShowPanel<T>(callback);
+                return;
+            }
             //把他作为Canvas的子对象
             //找到父对象 根据 层级枚举 确定层级
             T panel = obj.GetComponent<T>();
@@ -156,6 +164,9 @@ public class UIManager : BaseManager<UIManager>
             // callback, so it stays cached while it hides.
             panelDic[panelName].HideMe(() =>
             {
+                // Hidden twice while it faded: the end of the first fade has already removed it.
+                if (!panelDic.ContainsKey(panelName))
+                    return;
                 GameObject.Destroy(panelDic[panelName].gameObject);
                 panelDic.Remove(panelName);
             });
