@@ -116,10 +116,10 @@ public class DrawPanel : BasePanel, IBeginDragHandler, IDragHandler, IEndDragHan
     /// </summary>
     LineRenderer CreatLine()
     {
-        GameObject gameObject = new();
-        gameObject.name = "Line";
-        gameObject.tag = "Line";
-        LineRenderer myLine = gameObject.AddComponent<LineRenderer>();
+        GameObject lineObj = new();
+        lineObj.name = "Line";
+        lineObj.tag = "Line";
+        LineRenderer myLine = lineObj.AddComponent<LineRenderer>();
 
         myLine.positionCount = 0;
         myLine.numCornerVertices = 10;

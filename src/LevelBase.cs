@@ -19,19 +19,19 @@ public abstract class LevelBase : MonoBehaviour
     /// </summary>
     public void ShowOverCross()
     {
-        Transform transform = this.transform.Find("Cross");
-        if (transform == null) return;
+        Transform cross = transform.Find("Cross");
+        if (cross == null) return;
         // Only levels whose prefab has a "Cross" child show it; others skip silently.
-        transform.DOScale(1, 0.3f).SetEase(Ease.OutBack);
+        cross.DOScale(1, 0.3f).SetEase(Ease.OutBack);
     }
     /// <summary>
     /// 通关皮肤显示对勾
     /// </summary>
     public void ShowPassTick()
     {
-        Transform transform = this.transform.Find("Tick");
-        if (transform == null) return; 
-        transform.DOScale(1, 0.3f).SetEase(Ease.OutBack);
+        Transform tick = transform.Find("Tick");
+        if (tick == null) return; 
+        tick.DOScale(1, 0.3f).SetEase(Ease.OutBack);
     }
     /// <summary>
     /// 初始化信息

@@ -13,8 +13,8 @@ public class Shadow : MonoBehaviour
     void Update()
     {
         // Follows the target on x only; y and z stay fixed.
-        Vector3 vector3 = transform.position;
-        vector3.x = target.transform.position.x;
-        transform.position = vector3;
+        Vector3 position = transform.position;
+        position.x = target.transform.position.x;
+        transform.position = position;
     }
 }
