@@ -20,9 +20,9 @@ public class UIAnim : MonoBehaviour
     {
         while(true)
         {
-            (transform as RectTransform).DOScale(0.8f, 0.6f).SetEase(Ease.OutSine);
+            transform.DOScale(0.8f, 0.6f).SetEase(Ease.OutSine);
             yield return new WaitForSeconds(0.65f);
-            (transform as RectTransform).DOScale(1.0f, 0.6f).SetEase(Ease.OutSine);
+            transform.DOScale(1.0f, 0.6f).SetEase(Ease.OutSine);
             yield return new WaitForSeconds(0.65f);
         }
     }

@@ -29,8 +29,7 @@ public class UserData
         soundValue = 1;
         // New players start with 20 energy and only colour 0 unlocked.
         energyValue = 20;
-        List<int> unlockColorId = new List<int>();
-        unlockColorId.Add(0);
-        unlockColorID = unlockColorId;
+        unlockColorID = new List<int>();
+        unlockColorID.Add(0);
     }
 }
